@@ -49,11 +49,11 @@ public class Lifebar : MonoBehaviour
 			actualHealt = totalHealt;
 		}
 
-		else if(healt < 0)
+		else if(healt <= 0)
 		{
 			{
 				actualHealt = 0;
-				// Each call while below zero starts another GameOver coroutine.
+				// Each call at or below zero starts another GameOver coroutine.
 				StartCoroutine(GameManager._gameManager.GameOver());
 			}
 		}

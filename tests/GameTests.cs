@@ -98,7 +98,8 @@ public class GameTests
 	public void GameOverShowsItsScreenAfterOneSecond()
 	{
 		StartMainScene();
-		Player.Run("Life TakeDamage 101");
+		Player.Run("Life TakeDamage 99");
+		Player.Run("Damage MakeDamageMethod");
 		Assert.True(Shows("Character[isDead]"));
 		Player.Run("wait 0.9");
 		Assert.False(Shows("GameOver"));
