@@ -51,11 +51,9 @@ public class Lifebar : MonoBehaviour
 
 		else if(healt <= 0)
 		{
-			{
-				actualHealt = 0;
-				// Each call at or below zero starts another GameOver coroutine.
-				StartCoroutine(GameManager._gameManager.GameOver());
-			}
+			actualHealt = 0;
+			// Each call at or below zero starts another GameOver coroutine.
+			StartCoroutine(GameManager._gameManager.GameOver());
 		}
 
 		// Example: 30 of 100 health gives a fill of 0.3.
